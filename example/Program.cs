@@ -39,15 +39,15 @@ void Estado(){
 	Vector3 p = pajaro.transform.position;
 	string estado = $"t={Time.time:0.00} bird y={p.y:0.00} vy={pajaro.GetComponent<Rigidbody>().velocity.y:0.00} tilt={pajaro.transform.localRotation.eulerAngles.z:0} wing={pajaro.GetComponent<Renderer>().material.name}";
 	foreach (string nombre in new[] { "Score", "ScoreFinal", "Record" })
-		if (GameObject.Find(nombre) != null)
-			estado += $" {nombre}={GameObject.Find(nombre).GetComponent<GUIText>().text}";
+		if (GameObject.Find(nombre) is GameObject texto)
+			estado += $" {nombre}={texto.GetComponent<GUIText>().text}";
 	estado += $" pipes={Bicho.speed} ground={GameObject.Find("Suelo").GetComponent<Renderer>().material.mainTextureOffset.x:0.00}";
 	foreach (string nombre in new[] { "GetReady", "Tap", "GameOver", "LuzGolpe", "Play", "Rank", "FadeOut" })
-		if (GameObject.Find(nombre) != null && GameObject.Find(nombre).GetComponent<Renderer>().material.color.a > 0)
-			estado += $" {nombre}={GameObject.Find(nombre).GetComponent<Renderer>().material.color.a:0.00}";
+		if (GameObject.Find(nombre) is GameObject imagen && imagen.GetComponent<Renderer>().material.color.a > 0)
+			estado += $" {nombre}={imagen.GetComponent<Renderer>().material.color.a:0.00}";
 	foreach (string nombre in new[] { "ScoreMedal", "ScoreNoMedal" })
-		if (GameObject.Find(nombre).transform.position.y > -10)
-			estado += $" {nombre} y={GameObject.Find(nombre).transform.position.y:0.00}";
+		if (GameObject.Find(nombre).transform.position.y is float y && y > -10)
+			estado += $" {nombre} y={y:0.00}";
 	Transform tuberia = Escena.TuberiaDelante(p.x);
 	if (tuberia != null)
 		estado += $" next pipe x={tuberia.position.x:0.00} gap={tuberia.position.y + Escena.hueco:0.00}";

@@ -26,8 +26,8 @@ namespace UnityEngine {
 		public static T[] FindObjectsOfType<T>() where T : Component {
 			List<T> encontrados = new List<T>();
 			foreach (GameObject g in Motor.objetos)
-				if (g.activeInHierarchy && g.GetComponent<T>() != null)
-					encontrados.Add(g.GetComponent<T>());
+				if (g.activeInHierarchy && g.GetComponent<T>() is T c)
+					encontrados.Add(c);
 			return encontrados.ToArray();
 		}
 	}
