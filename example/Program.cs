@@ -14,8 +14,8 @@ while (!Motor.terminado && (linea = Console.ReadLine()) != null) {
 	string[] partes = linea.Trim().Split(' ', 2);
 	if (partes[0] == "tap" && partes.Length == 1)
 		Motor.Pulsa(new Vector3(-100, -100, 0));//donde no hay ningun boton
-	else if (partes[0] == "click" && partes.Length == 2 && GameObject.Find(partes[1]) != null)
-		Motor.Pulsa(GameObject.Find(partes[1]).transform.position);
+	else if (partes[0] == "click" && partes.Length == 2 && GameObject.Find(partes[1]) is GameObject objeto)
+		Motor.Pulsa(objeto.transform.position);
 	else if (partes[0] == "wait" && partes.Length == 2 && float.TryParse(partes[1], out float segundos))
 		Motor.Espera(segundos);
 	else if (partes[0] == "esc" && partes.Length == 1)
@@ -45,9 +45,11 @@ void Estado(){
 	foreach (string nombre in new[] { "GetReady", "Tap", "GameOver", "LuzGolpe", "Play", "Rank", "FadeOut" })
 		if (GameObject.Find(nombre) is GameObject imagen && imagen.GetComponent<Renderer>().material.color.a > 0)
 			estado += $" {nombre}={imagen.GetComponent<Renderer>().material.color.a:0.00}";
-	foreach (string nombre in new[] { "ScoreMedal", "ScoreNoMedal" })
-		if (GameObject.Find(nombre).transform.position.y is float y && y > -10)
+	foreach (string nombre in new[] { "ScoreMedal", "ScoreNoMedal" }) {
+		float y = GameObject.Find(nombre).transform.position.y;
+		if (y > -10)
 			estado += $" {nombre} y={y:0.00}";
+	}
 	Transform tuberia = Escena.TuberiaDelante(p.x);
 	if (tuberia != null)
 		estado += $" next pipe x={tuberia.position.x:0.00} gap={tuberia.position.y + Escena.hueco:0.00}";
