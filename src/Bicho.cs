@@ -29,6 +29,7 @@ public class Bicho : MonoBehaviour {
 	/// never runs again in this scene; muerto blocks a second death.
 	/// </summary>
 	private bool start, flag, muerto, corregirZ, GUIAlpha, GUIAlphaGameOver,ActivaScoreAndPlay,ya, playActivado, activaFade;//variables bool 
+	private bool salta;//el click se lee en Update y el salto lo da el siguiente FixedUpdate
 	
 	public GameObject ScoreGuiGO;//guarda la referencia al objeto que muestra la puntuacion actual
 	public GameObject GetReadyGO;//referencia al gameobject GetReadyGO
@@ -123,6 +124,9 @@ public class Bicho : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+		if (Input.GetMouseButtonDown(0) && start)
+			salta = true;
+		
 		// flag blocks a restart here once the run has ended, because start goes back to false on
 		// death.
 		if( !start && flag == false){				
@@ -144,9 +148,7 @@ public class Bicho : MonoBehaviour {
 			Color c2=TapGO.GetComponent<Renderer>().material.color;
 			c2.a = c2.a - Time.deltaTime;//que vaya disminiyendo el alpha con el deltatime
 			TapGO.GetComponent<Renderer>().material.color=c2;
-			// Exact comparison: it only ends once alpha lands on 0, so GUIAlpha may stay on with
-			// alpha going negative.
-			if(GetReadyGO.GetComponent<Renderer>().material.color.a == 0)//cuando llegue a 0 desactivamos el GUIAlpha
+			if(GetReadyGO.GetComponent<Renderer>().material.color.a <= 0)//cuando llegue a 0 desactivamos el GUIAlpha
 				GUIAlpha = false;
 		}
 		
@@ -267,7 +269,8 @@ public class Bicho : MonoBehaviour {
 		}
 		
 		// si presiono por el raton y ya hemos empezado a jugar, hay que darle una fuerza al pajaro hacia arriba (fuerza)
-		if (Input.GetMouseButtonDown(0) && start){
+		if (salta && start){
+			salta = false;
 			GetComponent<AudioSource> ().PlayOneShot(salto);
 			startTime = Time.time;
 			

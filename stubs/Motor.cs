@@ -8,12 +8,14 @@ using System.Reflection;
 namespace UnityEngine {
 
 	public static class Motor {
-		public const float paso = 0.02f;//cada cuadro dura 0.02 s, con un paso fijo de fisica
+		public const float paso = 0.02f;//paso fijo de la fisica: FixedUpdate va a 50 por segundo
+		public static float cuadro = paso;//lo que dura un cuadro; en cada uno corren los pasos de fisica que caben
 		public static bool terminado;//Application.Quit lo pone a true
 		internal static int cargar = -1;//nivel que Application.LoadLevel pide cargar al final del cuadro
 		internal static List<GameObject> objetos = new List<GameObject>();
 		static Action constructor;
-		static int cuadros;
+		static double reloj;
+		static int fijos;//pasos de fisica ya dados
 		static Vector3 punto;
 		static List<Rutina> rutinas = new List<Rutina>();
 		static HashSet<(Collider, Collider)> contactos = new HashSet<(Collider, Collider)>();
@@ -29,7 +31,8 @@ namespace UnityEngine {
 		// Arranca el programa: tiempo a 0, PlayerPrefs se leen de nuevo y se carga el nivel 0.
 		public static void Arranca(Action nivel0){
 			constructor = nivel0;
-			cuadros = 0;
+			reloj = fijos = 0;
+			cuadro = paso;
 			Time.time = 0;
 			terminado = false;
 			PlayerPrefs.datos = null;
@@ -61,18 +64,20 @@ namespace UnityEngine {
 		}
 
 		public static void Cuadro(){
-			cuadros++;
-			Time.deltaTime = paso;
-			Time.time = cuadros * paso;
+			reloj += cuadro;
+			Time.deltaTime = cuadro;
+			Time.time = (float)reloj;
 			foreach (MonoBehaviour b in Scripts(objetos))
 				if (!b.empezado) {
 					b.empezado = true;
 					Manda(b, "Start");
 					Manda(b, "Main");
 				}
-			foreach (MonoBehaviour b in Scripts(objetos))
-				Manda(b, "FixedUpdate");
-			Fisica();
+			for (; (fijos + 1) * (double)paso <= reloj + 0.0001; fijos++) {
+				foreach (MonoBehaviour b in Scripts(objetos))
+					Manda(b, "FixedUpdate");
+				Fisica();
+			}
 			if (Input.pulsado)
 				foreach (GameObject g in objetos.ToArray())
 					if (g.activeInHierarchy && g.GetComponent<BoxCollider>() is BoxCollider c && Contiene(c, punto))
@@ -90,7 +95,7 @@ namespace UnityEngine {
 		}
 
 		public static void Espera(float segundos){
-			for (int i = 0; i < Math.Round(segundos / paso) && !terminado; i++)
+			for (int i = 0; i < Math.Round(segundos / cuadro) && !terminado; i++)
 				Cuadro();
 		}
 
@@ -180,7 +185,7 @@ namespace UnityEngine {
 		static bool Avanza(Rutina r){
 			if (!r.pasos.MoveNext())
 				return false;
-			r.despierta = Time.time + (r.pasos.Current is WaitForSeconds w ? w.segundos : paso / 2);
+			r.despierta = Time.time + (r.pasos.Current is WaitForSeconds w ? w.segundos : cuadro / 2);
 			return true;
 		}
 

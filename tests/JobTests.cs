@@ -42,11 +42,25 @@ public class JobTests : Partida {
 		Tap();
 		Motor.Espera(0.5f);
 		Tap();
+		Motor.Cuadro();//el toque se lee en Update y el salto llega en el paso de fisica siguiente
 		Assert.Equal(2, Veces("sound salto"));
 		Assert.Equal(5 - 15 * Motor.paso, Cuerpo.velocity.y, 3);
 		Assert.Equal(30, Pajaro.localRotation.eulerAngles.z, 3);
 		Motor.Cuadro();
 		Assert.Equal(5 - 2 * 15 * Motor.paso, Cuerpo.velocity.y, 3);
+	}
+
+	// Un salto por toque aunque los cuadros no duren lo que el paso de fisica.
+	[Theory]
+	[InlineData(0.01f)]//uno de cada dos cuadros no tiene paso de fisica
+	[InlineData(0.05f)]//cada cuadro tiene dos o tres pasos de fisica
+	public void FlightAtOtherFrameRates(float cuadro){
+		Motor.cuadro = cuadro;
+		for (int i = 0; i < 4; i++) {
+			Tap();
+			Motor.Espera(0.04f);
+		}
+		Assert.Equal(4, Veces("sound salto"));
 	}
 
 	[Fact]
