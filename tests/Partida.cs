@@ -44,7 +44,7 @@ public abstract class Partida {
 
 	// Vuela a la altura que pide altura(hueco de la tuberia que viene); para al morir.
 	protected static void Vuela(float segundos, Func<float, float> altura){
-		for (int i = 0; i < segundos / Motor.paso && Bicho.speed != 0; i++)
+		for (int i = 0; i < segundos / Motor.cuadro && Bicho.speed != 0; i++)
 			if (Pajaro.position.y < altura(Escena.TuberiaDelante(0).position.y + Escena.hueco))
 				Tap();
 			else
