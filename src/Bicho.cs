@@ -92,20 +92,14 @@ public class Bicho : MonoBehaviour {
 		//ponemos la puntuacion actual a 0, los mensajes GetReady y Tap con alpha =1 y GameOver con alpha =0
 		score = 0;
 		
-		float a;
-		a=1;
 		Color c=GetReadyGO.GetComponent<Renderer>().material.color;
-		c.a=a;
+		c.a=1;
 		GetReadyGO.GetComponent<Renderer>().material.color=c;
-		int b;
-		b=1;
 		Color c2=TapGO.GetComponent<Renderer>().material.color;
-		c2.a=b;
+		c2.a=1;
 		TapGO.GetComponent<Renderer>().material.color=c2;
-		int b2;
-		b2=0;
 		Color c3=GameOverGO.GetComponent<Renderer>().material.color;
-		c3.a=b2;
+		c3.a=0;
 		GameOverGO.GetComponent<Renderer>().material.color=c3;
 		
 		//desactivamos los objetos play, rank y luzgolpe
@@ -113,10 +107,8 @@ public class Bicho : MonoBehaviour {
 		RankGO.SetActive(false);
 		LuzGolpe.SetActive(false);
 		
-		int b3;
-		b3=0;
 		Color c4=FadeOutGO.GetComponent<Renderer>().material.color;
-		c4.a=b3;
+		c4.a=0;
 		FadeOutGO.GetComponent<Renderer>().material.color=c4;
 		FadeOutGO.SetActive(false);
 	}

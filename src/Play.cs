@@ -9,10 +9,8 @@ public class Play : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Starts fully transparent and hidden so the fade overlay doesn't cover the scene.
-		int a;
-		a=0;
 		Color c=FadeOutGO.GetComponent<Renderer>().material.color;
-		c.a=a;
+		c.a=0;
 		FadeOutGO.GetComponent<Renderer>().material.color=c;
 		FadeOutGO.SetActive(false);
 	}
