@@ -165,9 +165,8 @@ public class Bicho : MonoBehaviour {
 						
 			ScoreGuiGO.SetActive(false);//desactivo el objeto que muestra la puntuacion actual para que no interfiera en el fade del ScoreGO
 			
-			float y = GameOverGO.transform.position.y + Time.deltaTime;//para que suba el texto de GameOver hacia arriba otra vez, el transform es la posicion, que se le va añadiendo
 			Vector3 v = GameOverGO.transform.position;
-			v.y = y;
+			v.y = v.y + Time.deltaTime;//para que suba el texto de GameOver hacia arriba otra vez, el transform es la posicion, que se le va añadiendo
 			GameOverGO.transform.position = v;
 						
 			//donde le voy aumentando el alpha
@@ -187,21 +186,17 @@ public class Bicho : MonoBehaviour {
 			}
 		}
 
-		float p;
-		
 		//sube el texto de Score o el de Score+Medalla desde abajo hasta su posicion
 		if(ActivaScoreAndPlay){
-			p = ScoreGO.transform.position.y + Time.deltaTime*15;
 			Vector3 u= ScoreGO.transform.position;
-			u.y = p;
+			u.y = u.y + Time.deltaTime*15;
 			ScoreGO.transform.position = u;
 
 			// Snaps to y = 0 so the panel stops exactly at its rest position whatever the frame
 			// step was.
 			if(ScoreGO.transform.position.y>0){
-				p = 0;
 				Vector3 u2= ScoreGO.transform.position;
-				u2.y = p;
+				u2.y = 0;
 				ScoreGO.transform.position = u2;
 				ActivaScoreAndPlay = false;
 				
@@ -217,13 +212,11 @@ public class Bicho : MonoBehaviour {
 		
 		// cuando muere se pone la rotacion del pajaro a 270 de z y se fija su posicion y para q no siga cayendo
 		if(corregirZ){
-			int p2=270;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, p2);
+			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, 270);
 			transform.localRotation = rot;
-			float y = -2.515606f;
 			Vector3 p3 = transform.position;
-			p3.y = y;
+			p3.y = -2.515606f;
 			transform.position = p3;
 		}
 		
@@ -253,9 +246,8 @@ public class Bicho : MonoBehaviour {
 		if (start && ya== false){
 			GetComponent<AudioSource> ().PlayOneShot(salto);
 			
-			float y=	fuerza;
 			Vector3 p = GetComponent<Rigidbody>().velocity;
-			p.y = y;
+			p.y = fuerza;
 			GetComponent<Rigidbody>().velocity = p;
 			ya = true;
 		}
@@ -266,9 +258,8 @@ public class Bicho : MonoBehaviour {
 			GetComponent<AudioSource> ().PlayOneShot(salto);
 			startTime = Time.time;
 			
-			float y=	fuerza;
 			Vector3 p = GetComponent<Rigidbody>().velocity;
-			p.y = y;
+			p.y = fuerza;
 			GetComponent<Rigidbody>().velocity = p;
 		}	
 		

@@ -32,9 +32,8 @@ public class Play : MonoBehaviour {
 		if(activaFade){
 			// Alpha rises by 1 per second, so the screen goes opaque and the scene reloads in
 			// about one second.
-			float a = FadeOutGO.GetComponent<Renderer>().material.color.a + Time.deltaTime;
 			Color c = FadeOutGO.GetComponent<Renderer>().material.color;
-			c.a = a ;
+			c.a = c.a + Time.deltaTime;
 			FadeOutGO.GetComponent<Renderer>().material.color = c;
 			if(FadeOutGO.GetComponent<Renderer>().material.color.a > 1)
             Application.LoadLevel(Application.loadedLevel);

@@ -11,8 +11,7 @@ public class ShiftTexture : MonoBehaviour {
 
 	void Start () {
 		//como lo declaro en el Start, este renderer al tener acceso a todos los componentes del plano, puedo acceder al componente materia, y lo guardo en la var mat
-		Renderer rd = null;
-        rd = (Renderer) GetComponent(typeof(Renderer));
+		Renderer rd = (Renderer) GetComponent(typeof(Renderer));
         // Renderer.material gives this object its own material copy, so the offset shifts only
         // this plane.
         mat= rd.material; 
