@@ -25,10 +25,10 @@ public class Bicho : MonoBehaviour {
 	public static int record;//variable que guarda la mejor puntuacion
 	
 	/// <summary>
-	/// start means flight is live; flag stays true after the first tap so the tap-to-start branch
-	/// never runs again in this scene; muerto blocks a second death.
+	/// start means flight is live; empezado stays true after the first tap so the tap-to-start
+	/// branch never runs again in this scene; muerto blocks a second death.
 	/// </summary>
-	private bool start, flag, muerto, corregirZ, GUIAlpha, GUIAlphaGameOver,ActivaScoreAndPlay,ya, playActivado, activaFade;//variables bool 
+	private bool start, empezado, muerto, corregirZ, GUIAlpha, GUIAlphaGameOver,ActivaScoreAndPlay,ya, playActivado, activaFade;//variables bool 
 	private bool salta;//el click se lee en Update y el salto lo da el siguiente FixedUpdate
 	
 	public GameObject ScoreGuiGO;//guarda la referencia al objeto que muestra la puntuacion actual
@@ -119,14 +119,14 @@ public class Bicho : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0) && start)
 			salta = true;
 		
-		// flag blocks a restart here once the run has ended, because start goes back to false on
-		// death.
-		if( !start && flag == false){				
+		// empezado blocks a restart here once the run has ended, because start goes back to false
+		// on death.
+		if( !start && empezado == false){				
 			if(Input.GetMouseButtonDown(0)){// si hacemos un click izquierdo del raton		
 				start = true;
 				GUIAlpha = true;
 				speed = speedTuberias;
-				flag = true;
+				empezado = true;
 			}
 			if (Input.GetKey(KeyCode.Escape))//para cerrar el juego cuando esta en GameOver y le das al botonde la tablet para volver atrás
             Application.Quit();
@@ -268,18 +268,18 @@ public class Bicho : MonoBehaviour {
 			GetComponent<Rigidbody>().AddForce(Vector3.down*gravedad);			
 			// Tilt follows vertical speed: a velocity of -10 gives z = -60 degrees, a nose-down
 			// dive.
-			float y = GetComponent<Rigidbody>().velocity.y*6;
+			float z = GetComponent<Rigidbody>().velocity.y*6;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, y);
+			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, z);
 			transform.localRotation = rot;			
 		}
 		
 		// si ha empezado el juego y ya hemos pulsado por primera vez y no estamos muertos, cambiar rotacion y velocidad como el anterior "if"
-		else if (start == false && flag == true && corregirZ == false) {
+		else if (start == false && empezado == true && corregirZ == false) {
 			GetComponent<Rigidbody>().AddForce(Vector3.down*(gravedad*1.5f));
-			float y = GetComponent<Rigidbody>().velocity.y*6;
+			float z = GetComponent<Rigidbody>().velocity.y*6;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, y);
+			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, z);
 			transform.localRotation = rot;
 		}
 	}
@@ -368,19 +368,19 @@ public class Bicho : MonoBehaviour {
 
 	}
 
-	private bool flag2;
+	private bool enPartida;
 
 	/// <summary>
 	/// MonoBehaviour constructors run when Unity creates the component, not at Start, so this only
 	/// sets a field default.
 	/// </summary>
 	public Bicho(){
-		flag2 = true;
+		enPartida = true;
 	}
 
 	public void FinPartida(){
 		
-		flag2 = false;
+		enPartida = false;
         partida++;
 
         // With partida static, every fifth finished run shows an ad, on top of the one at launch.
