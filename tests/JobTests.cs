@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of ../shared/JOBS.md, in its order.</summary>
+/// <summary>One short test for each thing the game does, in the order a player meets them.</summary>
 public class JobTests : Partida {
 
 	[Fact]
