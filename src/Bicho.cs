@@ -25,8 +25,8 @@ public class Bicho : MonoBehaviour {
 	public static int record;//variable que guarda la mejor puntuacion
 	
 	/// <summary>
-	/// start means flight is live; empezado stays true after the first tap so the tap-to-start
-	/// branch never runs again in this scene; muerto blocks a second death.
+	/// start means flight is live; empezado stays true after the first tap so the tap-to-start branch
+	/// never runs again in this scene; muerto blocks a second death.
 	/// </summary>
 	private bool start, empezado, muerto, corregirZ, GUIAlpha, GUIAlphaGameOver,ActivaScoreAndPlay,ya, playActivado, activaFade;//variables bool 
 	private bool salta;//el click se lee en Update y el salto lo da el siguiente FixedUpdate
@@ -119,8 +119,8 @@ public class Bicho : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0) && start)
 			salta = true;
 		
-		// empezado blocks a restart here once the run has ended, because start goes back to false
-		// on death.
+		// empezado blocks a restart here once the run has ended, because start goes back to false on
+		// death.
 		if( !start && empezado == false){				
 			if(Input.GetMouseButtonDown(0)){// si hacemos un click izquierdo del raton		
 				start = true;
