@@ -268,18 +268,18 @@ public class Bicho : MonoBehaviour {
 			GetComponent<Rigidbody>().AddForce(Vector3.down*gravedad);			
 			// Tilt follows vertical speed: a velocity of -10 gives z = -60 degrees, a nose-down
 			// dive.
-			float z = GetComponent<Rigidbody>().velocity.y*6;
+			float y = GetComponent<Rigidbody>().velocity.y*6;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, z);
+			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, y);
 			transform.localRotation = rot;			
 		}
 		
 		// si ha empezado el juego y ya hemos pulsado por primera vez y no estamos muertos, cambiar rotacion y velocidad como el anterior "if"
 		else if (start == false && empezado == true && corregirZ == false) {
 			GetComponent<Rigidbody>().AddForce(Vector3.down*(gravedad*1.5f));
-			float z = GetComponent<Rigidbody>().velocity.y*6;
+			float y = GetComponent<Rigidbody>().velocity.y*6;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, z);
+			rot.eulerAngles = new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, y);
 			transform.localRotation = rot;
 		}
 	}
