@@ -113,8 +113,11 @@ public class JobTests : Partida {
 		Tap();
 		if (contra == "arriba")
 			Vuela(6, h => h + 3);
-		else if (contra == "abajo")
+		else if (contra == "abajo") {
+			Transform primera = Escena.TuberiaDelante(0);
+			primera.position = new Vector3(primera.position.x, 5 - Escena.hueco, primera.position.z);//hueco a 5: rozando el suelo el pajaro no llega a el
 			Vuela(6, h => -2);
+		}
 		else
 			Motor.Espera(1.5f);
 		Assert.Equal(0, Bicho.score);
